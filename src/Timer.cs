@@ -1,0 +1,63 @@
+using UnityEngine;
+using System.Collections;
+
+public class Timer : MonoBehaviour
+{
+    public delegate void Func(Timer target);
+    int counter;
+    bool _pause;
+    int count;
+    int timeMS;
+    public Func timerHendler;
+
+    public void newTimer(int _count, int _timeMS)
+    {
+        counter = 0;
+        count = _count;
+        timeMS = _timeMS;
+    }
+
+    public void start()
+    {
+        if (counter < count)
+        {
+            StartCoroutine(MyMethod(count, timeMS));
+        }
+    }
+    public void stop()
+    {
+        // Setting counter to 1 keeps one pending run from starting another; clearing _pause is
+        // left to that run.
+        counter = 1;
+        _pause = true;
+        
+    }
+    /// <summary>
+    /// Each run counts itself before waiting, so a paused run undoes its count in the else branch
+    /// and the timer can be resumed with start.
+    /// </summary>
+    IEnumerator MyMethod(int count, int timeMS)
+    {
+        
+        counter++;
+        yield return new WaitForSeconds(timeMS / 1000f);
+        if (!_pause)
+        {
+            timerHendler(this);
+            if (counter < count)
+            {
+                StartCoroutine(MyMethod(count, timeMS));
+            }
+        }
+        else
+        {
+            counter--;
+            _pause = false;
+        }
+    }
+    public void pause()
+    {
+        _pause = true;
+    }
+
+}
