@@ -18,6 +18,7 @@ public class PushNotifications : MonoBehaviour
         TextAsset tex = Resources.Load("notification") as TextAsset;
         string[] lines = tex.text.Split('\n');
         list.AddRange(lines);
+        new PushNotification(list.ToArray(), test ? Minutes * 60 : Hours * 3600);
     }
 
     void Update()

@@ -64,6 +64,7 @@ namespace com.prilavo.pushnotifications
     public class PushNotifications
     {
         static PushNotifications _instance;
+        static readonly System.Random random = new System.Random(1);
         object context;
         string message;
 
@@ -76,7 +77,7 @@ namespace com.prilavo.pushnotifications
 
         public void SendNotification(string[] messages, int seconds)
         {
-            message = messages[UnityEngine.Random.Range(0, messages.Length)];
+            message = messages[random.Next(messages.Length)];
             UnityEngine.Engine.Say("[notification] in " + seconds + " s: " + message);
         }
 

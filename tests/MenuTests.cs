@@ -117,4 +117,27 @@ public class MenuTests : Play
         Assert.Equal(7, PlayerPrefs.GetInt("energy"));
         Assert.Equal(7, Energy.Instance.count);
     }
+
+    [Fact]
+    public void NotificationsHandTheirMessagesToThePluginOnAndroidOnly()
+    {
+        Host.Start();
+        string printed = Run("wait 0.1");
+        string[] messages = Resources.Load<TextAsset>("notification").text.Split('\n');
+        string message = messages.Single(m => printed.Contains("[notification] in 43200 s: " + m + "\n"));
+
+        Application.platform = RuntimePlatform.WindowsEditor;
+        var elsewhere = new PushNotification(new[] { "elsewhere" }, 5);
+        Assert.DoesNotContain("elsewhere", Printed);
+        Assert.True(elsewhere.getSend());
+        Assert.Equal(message, elsewhere.currentMessage());
+    }
+
+    [Fact]
+    public void ATestNotificationIsDueInMinutes()
+    {
+        Host.Start();
+        GameObject.Find("PushNotifications").GetComponent<PushNotifications>().test = true;
+        Assert.Contains("[notification] in 180 s: ", Run("wait 0.1"));
+    }
 }
