@@ -9,10 +9,10 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-    public enum KeyCode { None, Escape, Space, Return, A, D, S, W }
-    public enum RuntimePlatform { WindowsEditor, LinuxPlayer, Android, IPhonePlayer }
-    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+    public enum TouchPhase { Began, Ended }
+    public enum KeyCode { Escape, S, W }
+    public enum RuntimePlatform { WindowsEditor, Android }
+    public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 
     public struct Touch
     {

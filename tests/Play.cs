@@ -8,7 +8,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>Each test starts a fresh player with empty PlayerPrefs and reads what it prints.</summary>
-public abstract class Play : IDisposable
+public abstract class Play
 {
     readonly StringWriter output = new StringWriter();
 
@@ -44,10 +44,5 @@ public abstract class Play : IDisposable
     protected static List<T> All<T>()
     {
         return Engine.objects.SelectMany(o => o.components.OfType<T>()).ToList();
-    }
-
-    public void Dispose()
-    {
-        Console.SetOut(new StreamWriter(Console.OpenStandardOutput()) { AutoFlush = true });
     }
 }
