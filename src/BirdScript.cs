@@ -13,7 +13,7 @@ public class BirdScript : MonoBehaviour {
         // character.
         posIn.y += Player.transform.GetChild(0).renderer.bounds.size.y *0.9f;
         _moveTo = transform.position - posIn;
-        Vector3 posOut = transform.position - _moveTo;
+        Vector3 posOut = posIn - _moveTo;
 
         transform.DOMove(posIn, 2f).OnComplete(() =>
         {

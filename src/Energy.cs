@@ -119,5 +119,6 @@ public class Energy : MonoBehaviour
 	public void ChangeEnergy(int _count)
 	{
 		this.count += _count;
+		label.text = count.ToString() + " / " + maxEnergy.ToString();
 	}
 }

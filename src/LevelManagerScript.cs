@@ -49,7 +49,6 @@ public class LevelManagerScript : MonoBehaviour
 
     public void EndGame()
     {
-        GameMenu.Instance.OnEnd(_score);
         // profile.score is a running total across all games, while maxScore keeps only the best
         // single run.
         MApplication.instance.profile.score += _score;
@@ -57,6 +56,7 @@ public class LevelManagerScript : MonoBehaviour
         {
             MApplication.instance.profile.maxScore = _score;
         }
+        GameMenu.Instance.OnEnd(_score);
     }
 
     private void SetScore()

@@ -38,12 +38,11 @@ public class LevelsInfo : MonoBehaviour
 	void Start () 
 	{
         LevelsCount = levelsCount;
-        // Scene 0 is the menu, so separate scenes allow at most levelCount - 1 levels; this check
-        // allows one more than that.
-        if (!onlyOneLvlsScene && LevelsCount > Application.levelCount + 1)//Если число уровней больше доступных - выводим ошибку
+        // Scene 0 is the menu, so separate scenes allow at most levelCount - 1 levels.
+        if (!onlyOneLvlsScene && LevelsCount > Application.levelCount - 1)//Если число уровней больше доступных - выводим ошибку
         {
-            Debug.LogError("ERROR: 'LevelsCount > Application.levelCount + 1'");
-            LevelsCount = levelsCount = Application.levelCount + 1;
+            Debug.LogError("ERROR: 'LevelsCount > Application.levelCount - 1'");
+            LevelsCount = levelsCount = Application.levelCount - 1;
         }
         OnlyOneLvlsScene = onlyOneLvlsScene;
         UseStars = useStars;

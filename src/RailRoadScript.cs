@@ -11,8 +11,7 @@ public class RailRoadScript : SpawnerScript
 	{
 		for (int i = 0; i < TracksCount; i++)
 		{
-            // The spawner may already be destroyed while still subscribed, so it stops before
-            // starting coroutines.
+            // A destroyed spawner starts no coroutines.
             if (!this)
                 return;
             StartCoroutine(SpawnObject(0, i));

@@ -26,6 +26,10 @@ public class SpawnerScript : MonoBehaviour
         //Регистрируемся у менеджера уровней
         LevelManagerScript.Instance.SpawnObject += SpawnRandomizer;
     }
+    void OnDestroy()
+    {
+        LevelManagerScript.Instance.SpawnObject -= SpawnRandomizer;
+    }
     protected virtual void SpawnRandomizer()
     {
         if (CantSpawn)

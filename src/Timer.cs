@@ -6,6 +6,7 @@ public class Timer : MonoBehaviour
     public delegate void Func(Timer target);
     int counter;
     bool _pause;
+    int waiting;
     int count;
     int timeMS;
     public Func timerHendler;
@@ -19,6 +20,9 @@ public class Timer : MonoBehaviour
 
     public void start()
     {
+        // A pause or stop with no run waiting is left for no run to clear, so start clears it.
+        if (waiting == 0)
+            _pause = false;
         if (counter < count)
         {
             StartCoroutine(MyMethod(count, timeMS));
@@ -27,7 +31,7 @@ public class Timer : MonoBehaviour
     public void stop()
     {
         // Setting counter to 1 keeps one pending run from starting another; clearing _pause is
-        // left to that run.
+        // left to that run, or to start when none waits.
         counter = 1;
         _pause = true;
         
@@ -40,7 +44,9 @@ public class Timer : MonoBehaviour
     {
         
         counter++;
+        waiting++;
         yield return new WaitForSeconds(timeMS / 1000f);
+        waiting--;
         if (!_pause)
         {
             timerHendler(this);

@@ -207,6 +207,15 @@ public class LevelTests : Play
     }
 
     [Fact]
+    public void ANewRecordShowsAsTheBest()
+    {
+        PlayerPrefs.SetInt("maxScore", 5);
+        StartLevel();
+        Run(Sidewalks);
+        Assert.Contains("TopScore \"9\"", Run("tap", "wait 3.6", "show"));
+    }
+
+    [Fact]
     public void TheLastLevelEndsWithoutANextButton()
     {
         LevelsInfo.SetStatus(5, true);

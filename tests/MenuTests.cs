@@ -113,7 +113,9 @@ public class MenuTests : Play
         PlayerPrefs.SetString("lastTimeLaunch", DateTime.Now.AddMinutes(-65).Ticks.ToString());
         Host.Start();
         Assert.Contains("EnergyLabel \"7 / 30\"", Run("wait 0.1", "show"));
-        Run("key W", "key W", "key S", "click Play", "click level1", "wait 0.1");
+        Assert.Contains("EnergyLabel \"8 / 30\"", Run("key W", "key W", "key S", "show"));
+        Assert.Contains("EnergyLabel \"7 / 30\"", Run("click Play", "show"));
+        Run("click level1", "wait 0.1");
         Assert.Equal(7, PlayerPrefs.GetInt("energy"));
         Assert.Equal(7, Energy.Instance.count);
     }

@@ -51,6 +51,13 @@ public class PartsTests : Play
         timer.start();
         Engine.Run(5);
         Assert.Equal(3, calls);
+
+        // A pause with no run waiting holds no later start.
+        timer.newTimer(1, 1000);
+        timer.pause();
+        timer.start();
+        Engine.Run(1.5f);
+        Assert.Equal(4, calls);
     }
 
     [Fact]
