@@ -75,7 +75,11 @@ public class Energy : MonoBehaviour
             DontDestroyOnLoad(this);
         }
         else
+        {
+            // The instance kept from the first scene refreshes this scene's label from now on.
+            Instance.label = label;
             Destroy(this);
+        }
     }
 	// Use this for initialization
 	void Start () 

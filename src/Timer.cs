@@ -30,9 +30,10 @@ public class Timer : MonoBehaviour
     }
     public void stop()
     {
-        // Setting counter to 1 keeps one pending run from starting another; clearing _pause is
-        // left to that run, or to start when none waits.
-        counter = 1;
+        // Setting counter to 1 keeps one pending run from starting another, and that run undoes it
+        // to 0; with none waiting it is 0 at once. Clearing _pause is left to that run, or to start
+        // when none waits.
+        counter = waiting > 0 ? 1 : 0;
         _pause = true;
         
     }

@@ -118,6 +118,7 @@ public class MenuTests : Play
         Run("click level1", "wait 0.1");
         Assert.Equal(7, PlayerPrefs.GetInt("energy"));
         Assert.Equal(7, Energy.Instance.count);
+        Assert.Contains("EnergyLabel \"6 / 30\"", Run("click Pause", "click Menu", "wait 0.1", "click Play", "show"));
     }
 
     [Fact]

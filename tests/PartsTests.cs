@@ -52,12 +52,17 @@ public class PartsTests : Play
         Engine.Run(5);
         Assert.Equal(3, calls);
 
-        // A pause with no run waiting holds no later start.
+        // A pause or stop with no run waiting holds no later start.
         timer.newTimer(1, 1000);
         timer.pause();
         timer.start();
         Engine.Run(1.5f);
         Assert.Equal(4, calls);
+        timer.newTimer(1, 1000);
+        timer.stop();
+        timer.start();
+        Engine.Run(1.5f);
+        Assert.Equal(5, calls);
     }
 
     [Fact]
