@@ -5,8 +5,8 @@ public class CarScript : RoadObjectScript {
     protected override void Start() {
         base.Start();
         
-        // Spawn side 0 shows the "front" sprite; any other side shows "back".
-        FlipSprite((int)SpawnSide == 0 ? "front" : "back");
+        // A left spawn side shows the "front" sprite; the right side shows "back".
+        FlipSprite(SpawnSide == Side.Left ? "front" : "back");
 
         SetSpeed();
 
