@@ -11,7 +11,7 @@ public class BackScript : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-        _mSprite = GetComponent(typeof(MSprite)) as MSprite;
+        _mSprite = GetComponent<MSprite>();
         _mSprite.scaleX = 1;
         _mSprite.scaleY = 1;
         if (!flagPodlojka){
