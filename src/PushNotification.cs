@@ -13,11 +13,10 @@ public class PushNotification
     /// On any platform other than Android the constructor does nothing and leaves both Java handles
     /// null.
     /// </summary>
-    public PushNotification(string[] notstrings, int timeIntervalSeconds)
+    public PushNotification(string[] messages, int timeIntervalSeconds)
     {
         if (Application.platform == RuntimePlatform.Android)
         {
-            string[] messages = notstrings;
             using (var activityClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
             {
                 playerActivityContext = activityClass.GetStatic<AndroidJavaObject>("currentActivity");
