@@ -120,9 +120,9 @@ public class Energy : MonoBehaviour
             ChangeEnergy(-1);
     }
 
-	public void ChangeEnergy(int _count)
+	public void ChangeEnergy(int amount)
 	{
-		this.count += _count;
+		this.count += amount;
 		label.text = count.ToString() + " / " + maxEnergy.ToString();
 	}
 }
