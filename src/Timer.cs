@@ -25,7 +25,7 @@ public class Timer : MonoBehaviour
             _pause = false;
         if (counter < count)
         {
-            StartCoroutine(MyMethod(count, timeMS));
+            StartCoroutine(WaitAndCall(count, timeMS));
         }
     }
     public void stop()
@@ -41,7 +41,7 @@ public class Timer : MonoBehaviour
     /// Each run counts itself before waiting, so a paused run undoes its count in the else branch
     /// and the timer can be resumed with start.
     /// </summary>
-    IEnumerator MyMethod(int count, int timeMS)
+    IEnumerator WaitAndCall(int count, int timeMS)
     {
         
         counter++;
@@ -53,7 +53,7 @@ public class Timer : MonoBehaviour
             timerHendler(this);
             if (counter < count)
             {
-                StartCoroutine(MyMethod(count, timeMS));
+                StartCoroutine(WaitAndCall(count, timeMS));
             }
         }
         else
