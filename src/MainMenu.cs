@@ -47,8 +47,7 @@ public class MainMenu : MonoBehaviour
     }
     void Loading()//При загрузке
     {
-        // -1 is the value of Unity's SleepTimeout.NeverSleep.
-        Screen.sleepTimeout = -1;//Отключаем засыпание устройства
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;//Отключаем засыпание устройства
         //Устанавливаем активность панелей
         initPanel.SetActive(true);
         mainPanel.SetActive(false);
